@@ -74,5 +74,63 @@ namespace ProxySwitch.Tests
             Assert.AreEqual("Proxy Switch", icon.Text);
             Assert.AreEqual("Set Proxy Server|Remove Proxy Server|-|About Proxy Switch|Exit|", menu);
         }
+
+        [Test]
+        public void SetProxyServerEnablesTheLastLineOfTheConfiguration()
+        {
+            File.WriteAllLines("config.prsw", new string[] { "first.example:3128", "proxy.example:8080" });
+            using (MainWindow window = new MainWindow())
+            {
+                Assert.AreEqual("Successful!", FormDriver.ClickAndCloseMessage(FormDriver.Field<ToolStripMenuItem>(window, "setProxyServerToolStripMenuItem")));
+            }
+            Assert.AreEqual("proxy.example:8080", MainWindowTests.WaitForValue("ProxyServer", "proxy.example:8080"));
+            Assert.AreEqual(1, MainWindowTests.Value("ProxyEnable"));
+        }
+
+        [Test]
+        public void SetProxyServerWithoutConfigurationChangesNothing()
+        {
+            using (MainWindow window = new MainWindow())
+            {
+                Assert.AreEqual("Oh dear!", FormDriver.ClickAndCloseMessage(FormDriver.Field<ToolStripMenuItem>(window, "setProxyServerToolStripMenuItem")));
+            }
+            Thread.Sleep(1500);
+            Assert.AreEqual(0, MainWindowTests.Value("ProxyEnable"));
+            Assert.AreEqual("home", MainWindowTests.Value("ProxyServer"));
+        }
+
+        [Test]
+        public void RemoveProxyServerDisablesTheProxyAndKeepsItsAddress()
+        {
+            File.WriteAllText("config.prsw", "proxy.example:8080");
+            using (MainWindow window = new MainWindow())
+            {
+                FormDriver.ClickAndCloseMessage(FormDriver.Field<ToolStripMenuItem>(window, "setProxyServerToolStripMenuItem"));
+                MainWindowTests.WaitForValue("ProxyServer", "proxy.example:8080");
+                Assert.AreEqual("Successful!", FormDriver.ClickAndCloseMessage(FormDriver.Field<ToolStripMenuItem>(window, "removeProxyServerToolStripMenuItem")));
+            }
+            Assert.AreEqual(0, MainWindowTests.Value("ProxyEnable"));
+            Assert.AreEqual("proxy.example:8080", MainWindowTests.Value("ProxyServer"));
+        }
+
+        private static object Value(string name)
+        {
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(KeyName))
+            {
+                return key.GetValue(name);
+            }
+        }
+
+        /// <summary>
+        /// Set Proxy Server writes on a worker thread that may finish after its message closes.
+        /// </summary>
+        private static object WaitForValue(string name, object expected)
+        {
+            for (int i = 0; i < 50 && !expected.Equals(MainWindowTests.Value(name)); i++)
+            {
+                Thread.Sleep(100);
+            }
+            return MainWindowTests.Value(name);
+        }
     }
 }
