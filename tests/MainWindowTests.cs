@@ -94,7 +94,6 @@ namespace ProxySwitch.Tests
             {
                 Assert.AreEqual("Oh dear!", FormDriver.ClickAndCloseMessage(FormDriver.Field<ToolStripMenuItem>(window, "setProxyServerToolStripMenuItem")));
             }
-            Thread.Sleep(1500);
             Assert.AreEqual(0, MainWindowTests.Value("ProxyEnable"));
             Assert.AreEqual("home", MainWindowTests.Value("ProxyServer"));
         }
