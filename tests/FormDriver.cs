@@ -1,6 +1,5 @@
 namespace ProxySwitch.Tests
 {
-    using System;
     using System.Reflection;
     using System.Windows.Forms;
 

@@ -20,7 +20,7 @@ namespace ProxySwitch.Tests
         [SetUp]
         public void SetUp()
         {
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(KeyName))
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(MainWindowTests.KeyName))
             {
                 key.SetValue("ProxyEnable", 0);
                 key.SetValue("ProxyServer", "home");
@@ -114,7 +114,7 @@ namespace ProxySwitch.Tests
 
         private static object Value(string name)
         {
-            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(KeyName))
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(MainWindowTests.KeyName))
             {
                 return key.GetValue(name);
             }
