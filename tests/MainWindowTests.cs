@@ -14,8 +14,8 @@ namespace ProxySwitch.Tests
         private string directory;
 
         /// <summary>
-        /// Each test gets the key, as stubs/internet-settings makes it, holding a home network
-        /// setting, and a working directory of its own.
+        /// Each test gets the key, holding a home network setting, and a working directory of its
+        /// own.
         /// </summary>
         [SetUp]
         public void SetUp()
