@@ -124,6 +124,7 @@ namespace ProxySwitch
             // set again. OpenSubKey returns null if the key is absent, and SetValue then throws.
             RegistryKey key = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", true);
             key.SetValue("ProxyEnable", 0);
+            key.Close();
             MessageBox.Show("Internet settings have now been configured for a home network!", "Successful!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 
@@ -169,6 +170,7 @@ namespace ProxySwitch
                         RegistryKey key = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", true);
                         key.SetValue("ProxyEnable", 1);
                         key.SetValue("ProxyServer", str);
+                        key.Close();
                     }
                     reader.Close();
                 }
