@@ -22,6 +22,7 @@ namespace ProxySwitch
         private ToolStripMenuItem aboutProxySwitchToolStripMenuItem1;
         private ToolStripMenuItem removeProxyServerToolStripMenuItem;
         private ToolStripMenuItem exitToolStripMenuItem;
+        private static bool configured;
 
         public MainWindow()
         {
@@ -130,17 +131,17 @@ namespace ProxySwitch
 
         private void setProxyServerToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Registry writes run on a worker thread. The message below checks only that the file
-            // exists and does not wait for that thread.
+            // Registry writes run on a worker thread. The message below waits for that thread and
+            // reports success only when it set the proxy.
             ThreadStart start = new ThreadStart(MainWindow.ThreadJobTray);
             Thread thread = new Thread(start);
             thread.Start();
+            thread.Join();
             int num = 0;
             // Runs exactly once.
             while (num < 1)
             {
-                // Relative path, resolved against the current working directory.
-                if (File.Exists("config.prsw"))
+                if (MainWindow.configured)
                 {
                     MessageBox.Show("Internet settings have now been configured for a proxy!", "Successful!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
@@ -159,6 +160,7 @@ namespace ProxySwitch
         /// </summary>
         private static void ThreadJobTray()
         {
+            MainWindow.configured = false;
             for (int i = 0; i < 1; i++)
             {
                 if (File.Exists("config.prsw"))
@@ -171,6 +173,7 @@ namespace ProxySwitch
                         key.SetValue("ProxyEnable", 1);
                         key.SetValue("ProxyServer", str);
                         key.Close();
+                        MainWindow.configured = true;
                     }
                     reader.Close();
                 }

@@ -4,7 +4,6 @@ namespace ProxySwitch.Tests
     using NUnit.Framework;
     using System;
     using System.IO;
-    using System.Threading;
     using System.Windows.Forms;
 
     [TestFixture]
@@ -44,7 +43,7 @@ namespace ProxySwitch.Tests
             NotifyIcon icon = null;
             string menu = null;
             Exception error = null;
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            Timer timer = new Timer();
             timer.Interval = 500;
             timer.Tick += delegate
             {
@@ -83,7 +82,7 @@ namespace ProxySwitch.Tests
             {
                 Assert.AreEqual("Successful!", FormDriver.ClickAndCloseMessage(FormDriver.Field<ToolStripMenuItem>(window, "setProxyServerToolStripMenuItem")));
             }
-            Assert.AreEqual("proxy.example:8080", MainWindowTests.WaitForValue("ProxyServer", "proxy.example:8080"));
+            Assert.AreEqual("proxy.example:8080", MainWindowTests.Value("ProxyServer"));
             Assert.AreEqual(1, MainWindowTests.Value("ProxyEnable"));
         }
 
@@ -105,7 +104,6 @@ namespace ProxySwitch.Tests
             using (MainWindow window = new MainWindow())
             {
                 FormDriver.ClickAndCloseMessage(FormDriver.Field<ToolStripMenuItem>(window, "setProxyServerToolStripMenuItem"));
-                MainWindowTests.WaitForValue("ProxyServer", "proxy.example:8080");
                 Assert.AreEqual("Successful!", FormDriver.ClickAndCloseMessage(FormDriver.Field<ToolStripMenuItem>(window, "removeProxyServerToolStripMenuItem")));
             }
             Assert.AreEqual(0, MainWindowTests.Value("ProxyEnable"));
@@ -118,18 +116,6 @@ namespace ProxySwitch.Tests
             {
                 return key.GetValue(name);
             }
-        }
-
-        /// <summary>
-        /// Set Proxy Server writes on a worker thread that may finish after its message closes.
-        /// </summary>
-        private static object WaitForValue(string name, object expected)
-        {
-            for (int i = 0; i < 50 && !expected.Equals(MainWindowTests.Value(name)); i++)
-            {
-                Thread.Sleep(100);
-            }
-            return MainWindowTests.Value(name);
         }
     }
 }
