@@ -163,10 +163,11 @@ namespace ProxySwitch
             MainWindow.configured = false;
             for (int i = 0; i < 1; i++)
             {
-                if (File.Exists("config.prsw"))
+                // The file lies beside the program, whatever the working directory.
+                if (File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config.prsw")))
                 {
                     string str;
-                    StreamReader reader = new StreamReader("config.prsw");
+                    StreamReader reader = new StreamReader(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config.prsw"));
                     while ((str = reader.ReadLine()) != null)
                     {
                         RegistryKey key = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", true);

@@ -11,10 +11,11 @@ namespace ProxySwitch.Tests
     {
         private const string KeyName = "Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings";
         private string directory;
+        private string configuration = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config.prsw");
 
         /// <summary>
-        /// Each test gets the key, holding a home network setting, and a working directory of its
-        /// own.
+        /// Each test gets the key, holding a home network setting, no configuration beside the
+        /// program, and an empty working directory of its own.
         /// </summary>
         [SetUp]
         public void SetUp()
@@ -27,6 +28,7 @@ namespace ProxySwitch.Tests
             this.directory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Directory.CreateDirectory(this.directory);
             Environment.CurrentDirectory = this.directory;
+            File.Delete(this.configuration);
         }
 
         [TearDown]
@@ -34,6 +36,7 @@ namespace ProxySwitch.Tests
         {
             Environment.CurrentDirectory = Path.GetTempPath();
             Directory.Delete(this.directory, true);
+            File.Delete(this.configuration);
         }
 
         [Test, Timeout(60000)]
@@ -77,7 +80,7 @@ namespace ProxySwitch.Tests
         [Test]
         public void SetProxyServerEnablesTheLastLineOfTheConfiguration()
         {
-            File.WriteAllLines("config.prsw", new string[] { "first.example:3128", "proxy.example:8080" });
+            File.WriteAllLines(this.configuration, new string[] { "first.example:3128", "proxy.example:8080" });
             using (MainWindow window = new MainWindow())
             {
                 Assert.AreEqual("Successful!", FormDriver.ClickAndCloseMessage(FormDriver.Field<ToolStripMenuItem>(window, "setProxyServerToolStripMenuItem")));
@@ -100,7 +103,7 @@ namespace ProxySwitch.Tests
         [Test]
         public void RemoveProxyServerDisablesTheProxyAndKeepsItsAddress()
         {
-            File.WriteAllText("config.prsw", "proxy.example:8080");
+            File.WriteAllText(this.configuration, "proxy.example:8080");
             using (MainWindow window = new MainWindow())
             {
                 FormDriver.ClickAndCloseMessage(FormDriver.Field<ToolStripMenuItem>(window, "setProxyServerToolStripMenuItem"));
