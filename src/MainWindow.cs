@@ -148,7 +148,7 @@ namespace ProxySwitch
                 else
                 {
                     MessageBox.Show("The configuration file could not be found! Please contact the system administrator", "Oh dear!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                    Thread.Sleep(0x3e8);
+                    Thread.Sleep(1000);
                 }
                 num++;
             }
@@ -182,7 +182,7 @@ namespace ProxySwitch
                 {
                     // With no file it waits one second and returns without retrying, because the
                     // loop runs once.
-                    Thread.Sleep(0x3e8);
+                    Thread.Sleep(1000);
                 }
             }
         }
