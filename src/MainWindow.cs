@@ -32,8 +32,7 @@ namespace ProxySwitch
         private void aboutProxySwitchToolStripMenuItem1_Click(object sender, EventArgs e)
         {
             // Each click opens a new non-modal window, so several can be open at once.
-            AboutWindow window = new AboutWindow();
-            window.Show();
+            new AboutWindow().Show();
         }
 
         private void exitToolStripMenuItem_Click_1(object sender, EventArgs e)
@@ -133,8 +132,7 @@ namespace ProxySwitch
         {
             // Registry writes run on a worker thread. The message below waits for that thread and
             // reports success only when it set the proxy.
-            ThreadStart start = new ThreadStart(MainWindow.ThreadJobTray);
-            Thread thread = new Thread(start);
+            Thread thread = new Thread(new ThreadStart(MainWindow.ThreadJobTray));
             thread.Start();
             thread.Join();
             int num = 0;
