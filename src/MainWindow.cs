@@ -164,13 +164,13 @@ namespace ProxySwitch
                 // The file lies beside the program, whatever the working directory.
                 if (File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config.prsw")))
                 {
-                    string str;
+                    string line;
                     StreamReader reader = new StreamReader(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config.prsw"));
-                    while ((str = reader.ReadLine()) != null)
+                    while ((line = reader.ReadLine()) != null)
                     {
                         RegistryKey key = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", true);
                         key.SetValue("ProxyEnable", 1);
-                        key.SetValue("ProxyServer", str);
+                        key.SetValue("ProxyServer", line);
                         key.Close();
                         MainWindow.configured = true;
                     }
